@@ -67,6 +67,7 @@ public class GameTests
             Program.Frame(KeyCode.RightArrow);
             Assert.Null(Find("box(Clone)"));
         }
+        // The box appears on the sixth frame; on the seventh, Find (SingleOrDefault) still sees one.
         Program.Frame(KeyCode.RightArrow);
         Program.Frame(KeyCode.RightArrow);
         GameObject box = Find("box(Clone)");
