@@ -5,11 +5,11 @@ using UnityEngine.SceneManagement;
 
 public class plmov : MonoBehaviour
 {
-    /// <summary>
-    /// bol is true while no box drop is pending, so only one drop coroutine runs at a time.
-    /// </summary>
     Rigidbody2D rgbd;
-    bool bol = true;
+    /// <summary>
+    /// canDrop is true while no box drop is pending, so only one drop coroutine runs at a time.
+    /// </summary>
+    bool canDrop = true;
     IEnumerator coroutine;
     public GameObject box;
 
@@ -26,13 +26,13 @@ public class plmov : MonoBehaviour
     {
         // Velocity is cleared every frame below. A nonzero value here can only come from forces
         // that physics applied since the last frame.
-        if (rgbd.velocity != Vector2.zero && bol == true)
+        if (rgbd.velocity != Vector2.zero && canDrop == true)
         {
             // The box is placed where the body was at the moment movement was detected, not where
             // it is 0.1 s later.
             pos = transform.position;
             rot = transform.rotation;
-            bol = false;
+            canDrop = false;
             coroutine = WaitAndPrint(0.1f);
             StartCoroutine(coroutine);
         }
@@ -74,6 +74,6 @@ public class plmov : MonoBehaviour
         // onto right.
         Instantiate(box, pos, (rot * Quaternion.FromToRotation(Vector3.up, Vector3.right)));
         // Allows the next drop only after this box exists.
-        bol = true;
+        canDrop = true;
     }
 }

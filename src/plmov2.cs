@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class plmov2 : MonoBehaviour
 {
     Rigidbody2D rgbd;
-    bool bol = true;
+    bool canDrop = true;
     IEnumerator coroutine;
     public GameObject box;
 
@@ -23,13 +23,13 @@ public class plmov2 : MonoBehaviour
     {
         // Velocity is cleared every frame below. A nonzero value here can only come from forces
         // that physics applied since the last frame.
-        if (rgbd.velocity != Vector2.zero && bol == true)
+        if (rgbd.velocity != Vector2.zero && canDrop == true)
         {
             // The box is placed where the body was at the moment movement was detected, not where
             // it is 0.1 s later.
             pos = transform.position;
             rot = transform.rotation;
-            bol = false;
+            canDrop = false;
             coroutine = WaitAndPrint(0.1f);
             StartCoroutine(coroutine);
         }
@@ -72,6 +72,6 @@ public class plmov2 : MonoBehaviour
         // onto right.
         Instantiate(box, pos, (rot * Quaternion.FromToRotation(Vector3.up, Vector3.right)));
         // Allows the next drop only after this box exists.
-        bol = true;
+        canDrop = true;
     }
 }
