@@ -33,7 +33,7 @@ public class plmov : MonoBehaviour
             pos = transform.position;
             rot = transform.rotation;
             canDrop = false;
-            coroutine = WaitAndPrint(0.1f);
+            coroutine = WaitAndDropBox(0.1f);
             StartCoroutine(coroutine);
         }
         // Clears the velocity so the body does not keep gliding. It moves only while a key keeps
@@ -66,7 +66,7 @@ public class plmov : MonoBehaviour
             SceneManager.LoadScene("puzz2");
         }
     }
-    private IEnumerator WaitAndPrint(float waitTime)
+    private IEnumerator WaitAndDropBox(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
 

@@ -30,7 +30,7 @@ public class plmov2 : MonoBehaviour
             pos = transform.position;
             rot = transform.rotation;
             canDrop = false;
-            coroutine = WaitAndPrint(0.1f);
+            coroutine = WaitAndDropBox(0.1f);
             StartCoroutine(coroutine);
         }
         // Clears the velocity so the body does not keep gliding. It moves only while a key keeps
@@ -64,7 +64,7 @@ public class plmov2 : MonoBehaviour
             SceneManager.LoadScene("SampleScene");
         }
     }
-    private IEnumerator WaitAndPrint(float waitTime)
+    private IEnumerator WaitAndDropBox(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
 
