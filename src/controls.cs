@@ -26,7 +26,7 @@ public class controls : MonoBehaviour
     /// Index of the selected platform, from 0 (circle1) to 3 (circle4). It must always match the
     /// single platformScript with isActive set and the single Animator with "active" true.
     /// </summary>
-    int sign;
+    int selected;
     // Start is called before the first frame update
     void Start()
     {
@@ -41,7 +41,7 @@ public class controls : MonoBehaviour
         a2 = circle3.GetComponent<Animator>();
         a3 = circle4.GetComponent<Animator>();
 
-        // Start with circle3 (index 2) selected. The sign assignment below must agree with this.
+        // Start with circle3 (index 2) selected. The assignment to selected below must agree with this.
         ci0.isActive = false;
         ci1.isActive = false;
         ci2.isActive = true;
@@ -52,7 +52,7 @@ public class controls : MonoBehaviour
         a2.SetBool("active", true);
         a3.SetBool("active", false);
 
-        sign = 2;
+        selected = 2;
     }
 
     // Update is called once per frame
@@ -60,34 +60,34 @@ public class controls : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.UpArrow))
         {
-            // These checks are plain ifs in ascending order, so after sign drops it never meets a
+            // These checks are plain ifs in ascending order, so after selected drops it never meets a
             // later check in the same press. Putting them in descending order would carry one
             // press all the way to 0.
-            if(sign == 1)
+            if(selected == 1)
             {
                 ci1.isActive = false;
                 ci0.isActive = true;
-                sign--;
+                selected--;
 
                 a1.SetBool("active", false);
                 a0.SetBool("active", true);
             }
-            // Example: sign 2 becomes 1 here. The sign == 1 check above has already run, so the
+            // Example: selected 2 becomes 1 here. The selected == 1 check above has already run, so the
             // selection stops at circle2.
-            if (sign == 2)
+            if (selected == 2)
             {
                 ci2.isActive = false;
                 ci1.isActive = true;
-                sign--;
+                selected--;
 
                 a2.SetBool("active", false);
                 a1.SetBool("active", true);
             }
-            if (sign == 3)
+            if (selected == 3)
             {
                 ci3.isActive = false;
                 ci2.isActive = true;
-                sign--;
+                selected--;
 
                 a3.SetBool("active", false);
                 a2.SetBool("active", true);
@@ -97,29 +97,29 @@ public class controls : MonoBehaviour
         // cascade to 3. At 3, Down does nothing, just as Up does nothing at 0.
         if (Input.GetKeyDown(KeyCode.DownArrow))
         {
-            if (sign == 0)
+            if (selected == 0)
             {
                 ci0.isActive = false;
                 ci1.isActive = true;
-                sign++;
+                selected++;
 
                 a0.SetBool("active", false);
                 a1.SetBool("active", true);
             }
-            else if (sign == 1)
+            else if (selected == 1)
             {
                 ci1.isActive = false;
                 ci2.isActive = true;
-                sign++;
+                selected++;
 
                 a1.SetBool("active", false);
                 a2.SetBool("active", true);
             }
-            else if (sign == 2)
+            else if (selected == 2)
             {
                 ci2.isActive = false;
                 ci3.isActive = true;
-                sign++;
+                selected++;
 
                 a2.SetBool("active", false);
                 a3.SetBool("active", true);
